@@ -58,9 +58,11 @@ namespace SBO.KnownErrors.Control
             List<KnownError.Model.KnownError> knownErrorsFromAuthorizeNetDocumentation = new List<KnownError.Model.KnownError>();
 
             // A network or HTTP failure throws here, and nothing in this class catches it, so
-            // CreateKnownErrors fails as a whole instead of returning a partial list.
+            // CreateKnownErrors fails as a whole instead of returning a partial list. The setting
+            // AUTHORIZE_NET_RESPONSE_CODES_URL, when set, names another address to read from.
             string responseCodeJson =
                 new WebClient().DownloadString(
+                    System.Environment.GetEnvironmentVariable("AUTHORIZE_NET_RESPONSE_CODES_URL") ??
                     "https://developer.authorize.net/api/reference/dist/json/responseCodes.json");
 
             using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(responseCodeJson)))

@@ -4,8 +4,8 @@
  * Version, FileName and FilePath once. CreateKnownErrors declares each possible cause and remedy
  * as a Solution, then attaches lists of them to error codes through CreateKnownError. Each
  * KnownError gets a fixed GUID string as its id, the error code text as its single cause, and a
- * help-article link that CreateKnownError writes onto every Solution it adds. Nothing here reads
- * or writes the file; the path is only computed.
+ * help-article link that CreateKnownError writes onto its own copy of every Solution it adds.
+ * Nothing here reads or writes the file; the path is only computed.
  */
 using System;
 using System.Collections.Generic;
@@ -45,7 +45,7 @@ namespace SBO.KnownErrors.Control
         /// Returns a new list on every call, holding fifteen errors in the order they are added
         /// below. Each Solution is created once per call, and the same instance is passed to
         /// several errors; for example, tomcatProblem goes into the -10, -132, -4008 and -8037
-        /// entries.
+        /// entries. Each error adds its own copy of it, carrying that error's link.
         /// </summary>
         public List<KnownError.Model.KnownError> CreateKnownErrors()
         {
@@ -244,10 +244,11 @@ namespace SBO.KnownErrors.Control
 
             foreach (var solution in solutions)
             {
-                // The link is written onto the Solution before it is added, because the
-                // four-argument Solution constructor used above takes no link.
-                solution.MoreInfo = moreInfo;
-                knownError.AddSolution(solution);
+                // Each error gets its own copy of the Solution carrying its own link, because the
+                // four-argument Solution constructor used above takes no link and a Solution may
+                // be shared with other errors.
+                knownError.AddSolution(new Solution(solution.DatabaseType, solution.Title,
+                    solution.Description, solution.Text, moreInfo));
             }
 
             return knownError;
