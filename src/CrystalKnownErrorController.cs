@@ -63,7 +63,7 @@ namespace SBO.KnownErrors.Control
             // Cause constructor.
             knownError.AddCause(new Cause("Special Font that is not compatible with PDF is used",CompareType.Wildcard));
             knownError.AddCause(new Cause("Selected exporter does not support one of the features used in this report"));
-            knownError.AddSolution(new KnownError.Model.Solution("File Permission error Crystal Report Parameters", "Open your Crystal Report and change used fonts in to one standard TrueType fonts", "http://www.vendor.example/Link/CrystalTrueTypeFont"));
+            knownError.AddSolution(new KnownError.Model.Solution("Font not compatible with PDF export", "Open your Crystal Report and change used fonts in to one standard TrueType fonts", "http://www.vendor.example/Link/CrystalTrueTypeFont"));
             return knownError;
         }
 

@@ -195,7 +195,7 @@ namespace SBO.KnownErrors.Control
             knownErrors.Add(CreateKnownError("88d82c21-fe7e-490d-9008-30737acb1637", "-111", "https://support.helpcenter.example/hc/en-us/articles/360021808593",
                 mssqlConnectionInfo, mssqlVersion, mssqlClientInstalled, mssqlPortOpen));
             knownErrors.Add(CreateKnownError("5c220174-03f2-4fec-838c-66eadc2e39ad", "-119", "https://support.helpcenter.example/hc/en-us/articles/360021808513",
-                mssqlConnectionInfo, mssqlConnectionInfo, mssqlVersion, missingHanaDriver, mssqlClientInstalled, mssqlPortOpen));
+                mssqlConnectionInfo, mssqlVersion, missingHanaDriver, mssqlClientInstalled, mssqlPortOpen));
             // An error code with a single likely cause gets a one-element remedy list, as -129
             // does here.
             knownErrors.Add(CreateKnownError("06da01d2-ebae-4d16-9ea8-ff56bb75b6ae", "-129", "https://support.helpcenter.example/hc/en-us/articles/360021810153",

@@ -113,7 +113,7 @@ namespace SBO.KnownErrors.Control
             knownError.AddSolution(new Solution
                 ("Missing permissions",
                 "Run Outlook as administrator to test, if working and give correct permissions",
-                " https://support.helpcenter.example/hc/en-us/articles/360025526913-Outlook-Error-Could-not-load-file-or-assembly-Microsoft-Office-Interop-Outlook-Version-12-0-0-0"));
+                "https://support.helpcenter.example/hc/en-us/articles/360025526913-Outlook-Error-Could-not-load-file-or-assembly-Microsoft-Office-Interop-Outlook-Version-12-0-0-0"));
 
             return knownError;
         }
