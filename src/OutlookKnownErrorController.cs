@@ -20,7 +20,7 @@ namespace SBO.KnownErrors.Control
         private const string BaseId = "8ef1ec6f-63a9-4fc9-a0de-3e5fe7537eb2";
         /// <summary>
         /// The section link used by every remedy in this file except the missing-permissions one in
-        /// CreatemisisngInteropFileKnownError.
+        /// CreateMissingInteropFileKnownError.
         /// </summary>
         private const string MoreInfo = "https://support.helpcenter.example/hc/en-us/sections/360004697113-SMTP-Outlook-and-Microsoft-Exchange-Errors";
 
@@ -76,7 +76,7 @@ namespace SBO.KnownErrors.Control
                 MoreInfo));
 
             // Known Error 5
-            knownErrors.Add(CreatemisisngInteropFileKnownError(5));
+            knownErrors.Add(CreateMissingInteropFileKnownError(5));
 
             // Known Error 6
             knownErrors.Add(CreateKnownError(6,
@@ -102,7 +102,7 @@ namespace SBO.KnownErrors.Control
         /// MoreInfo and the second its own article. The cause is the assembly-load message text for
         /// the Outlook interop version named in the string.
         /// </summary>
-        private KnownError.Model.KnownError CreatemisisngInteropFileKnownError(int id)
+        private KnownError.Model.KnownError CreateMissingInteropFileKnownError(int id)
         {
             var knownError = new KnownError.Model.KnownError(BaseId + id);
             knownError.AddCause(new Cause("Could not load file or assembly 'Microsoft.Office.Interop.Outlook, Version=12.0.0.0", CompareType.CONTAINS));
