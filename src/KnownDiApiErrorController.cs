@@ -149,9 +149,8 @@ namespace SBO.KnownErrors.Control
                     "You DI-API installation have a misconfiguration in it's 'b1-local-machine.xml' file on the machine that runs the Server-component.",
                     "Log into the System Landscape Directory (SLD) and once logged in, notice the URL (Example: https://myServer:40000/ControlCenter/). Now go to folder 'C:\\Program Files (x86)\\SAP\\SAP Business One DI API\\Conf' and edit 'b1-local-machine.xml' to have the same server and port as the previous noticed URL (Example: https://myServer:40000) [NB: SLD in some setups use port 40000 instead of 30010].");
 
-            // Tagged DatabaseType.HANA. The Solution carries this tag, whatever the variable name
-            // says.
-            var mssqlMissingServerPort =
+            // Tagged DatabaseType.HANA.
+            var hanaMissingServerPort =
                 new Solution(
                     DatabaseType.HANA,
                     "Server port not defined",
@@ -191,7 +190,7 @@ namespace SBO.KnownErrors.Control
             // article link, and then the remedies in the order they should be listed. The -10,
             // -132 and -4008 entries reuse the same eight remedies in the same order.
             knownErrors.Add(CreateKnownError("0c01f4f0-633d-43c3-967d-5f892f3dbca8", "-10", "https://support.helpcenter.example/hc/en-us/articles/360021619554",
-                mssqlWrongSchemaCasing, wrongSldServerMixUp, serverNameIncorrect, wrongUsernamePassword, windowsServiceSldClientNotRunning, tomcatProblem, serverWrongCasing, mssqlMissingServerPort));
+                mssqlWrongSchemaCasing, wrongSldServerMixUp, serverNameIncorrect, wrongUsernamePassword, windowsServiceSldClientNotRunning, tomcatProblem, serverWrongCasing, hanaMissingServerPort));
             knownErrors.Add(CreateKnownError("88d82c21-fe7e-490d-9008-30737acb1637", "-111", "https://support.helpcenter.example/hc/en-us/articles/360021808593",
                 mssqlConnectionInfo, mssqlVersion, mssqlClientInstalled, mssqlPortOpen));
             knownErrors.Add(CreateKnownError("5c220174-03f2-4fec-838c-66eadc2e39ad", "-119", "https://support.helpcenter.example/hc/en-us/articles/360021808513",
@@ -201,7 +200,7 @@ namespace SBO.KnownErrors.Control
             knownErrors.Add(CreateKnownError("06da01d2-ebae-4d16-9ea8-ff56bb75b6ae", "-129", "https://support.helpcenter.example/hc/en-us/articles/360021810153",
                 firewallPortsSldClientNotOpen));
             knownErrors.Add(CreateKnownError("44bea05c-f7c1-4521-ae3a-6efa579c2301", "-132", "https://support.helpcenter.example/hc/en-us/articles/360021618114",
-                mssqlWrongSchemaCasing, wrongSldServerMixUp, serverNameIncorrect, wrongUsernamePassword, windowsServiceSldClientNotRunning, tomcatProblem, serverWrongCasing, mssqlMissingServerPort));
+                mssqlWrongSchemaCasing, wrongSldServerMixUp, serverNameIncorrect, wrongUsernamePassword, windowsServiceSldClientNotRunning, tomcatProblem, serverWrongCasing, hanaMissingServerPort));
             knownErrors.Add(CreateKnownError("a6567be9-bc9e-4d72-b615-e4894652cef2", "-226", "https://support.helpcenter.example/hc/en-us/articles/360021809133",
                 wrongLocalMachineConfig));
             // The -10, -315 and -4001 entries all point to the same help article.
@@ -210,7 +209,7 @@ namespace SBO.KnownErrors.Control
             knownErrors.Add(CreateKnownError("8b970e36-45eb-445a-bf6b-9948662533ee", "-4001", "https://support.helpcenter.example/hc/en-us/articles/360021619554",
                 wrongSldServerMixUp, serverNameIncorrect, mssqlWrongSchemaCasing));
             knownErrors.Add(CreateKnownError("5b935282-c9a4-47ed-995e-86d1624c1147", "-4008", "https://support.helpcenter.example/hc/en-us/articles/360021809273",
-                mssqlWrongSchemaCasing, wrongSldServerMixUp, serverNameIncorrect, wrongUsernamePassword, windowsServiceSldClientNotRunning, tomcatProblem, serverWrongCasing, mssqlMissingServerPort));
+                mssqlWrongSchemaCasing, wrongSldServerMixUp, serverNameIncorrect, wrongUsernamePassword, windowsServiceSldClientNotRunning, tomcatProblem, serverWrongCasing, hanaMissingServerPort));
             knownErrors.Add(CreateKnownError("30419ec6-2bbd-4eda-ac42-3b6f3f5940fc", "-4009", "https://support.helpcenter.example/hc/en-us/articles/360021809093",
                 firewallPortsSldClientNotOpen, wrongLocalMachineConfig));
             // The -8024 and -100000055 entries both offer only the locked-user remedy, each with
